@@ -17,7 +17,7 @@ public sealed class EnemyTechExtract
         Status = ExtractFormat.Wrap(tech.statusCondition);
         CanBeBlocked = tech.canBeBlocked;
         Tech = ExtractFormat.Wrap(tech.enemyTechEnum);
-        Stats = LightModifier.PerLevel(tech.globalStatsPerLevel, skipZero: true);
+        Stats = LightModifier.PerLevel(tech.globalStatsPerLevel, nullIfEmpty: true);
         TechClass = ExtractFormat.Wrap(tech.techClass);
         Type = ExtractFormat.Wrap(tech.techType);
         // Unlike enemies and elements, names here are looked up by the asset's ID rather than by
