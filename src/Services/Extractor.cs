@@ -27,6 +27,7 @@ public static class Extractor
     public static IReadOnlyList<string> ExtractAll(string? directory = null)
     {
         var folder = directory ?? Exporter.CreateOutputDirectory("Extract");
+        Directory.CreateDirectory(folder);
         var written = new List<string>();
         TermTable terms = null!;
 
