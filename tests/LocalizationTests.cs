@@ -101,7 +101,7 @@ public class LocalizationTests : World
 	[Fact]
 	public void LocalizedTexts_registers_once_a_source_is_loaded_and_reads_in_the_live_language()
 	{
-		var texts = new Dictionary<string, (string English, string? French)> { ["Mod/Start"] = ("Start {0}", "Démarrer {0}") };
+		var texts = new Dictionary<string, (string English, string? French)> { ["Mod/Start"] = ("Start {0}", "Démarrer {0}"), ["Mod/Quit"] = ("Quit", null) };
 		var sources = LocalizationManager.Sources;
 		LocalizationManager.Sources = new();
 		Assert.False(LocalizedTexts.Ready);
@@ -112,6 +112,7 @@ public class LocalizationTests : World
 		LocalizedTexts.Register(texts);
 
 		Assert.Equal("Start 2", LocalizedTexts.Format("Mod/Start", "?", 2));
+		Assert.Equal("Quit", Cell("Mod/Quit", 1));
 		Assert.False(LocalizedTexts.IsFrench);
 		Assert.Equal("en", LocalizedTexts.Pick("en", "fr"));
 		LocalizationManager.CurrentLanguage = "French [fr]";

@@ -219,6 +219,7 @@ public static class Exporter
         });
 
         // One language name per line; only the Dictionary.json path is returned to the caller.
+        Directory.CreateDirectory(directory);
         File.WriteAllLines(Path.Combine(directory, "Languages.txt"), languages);
         // term -> [values by language]
         return Write(directory, "Dictionary", columns);

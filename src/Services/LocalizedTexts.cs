@@ -76,5 +76,5 @@ public static class LocalizedTexts
 	}
 
 	private static void Add(string term, string english, string? french) =>
-		Localization.RegisterTerm(term, new Dictionary<GameLanguage, string?> { [GameLanguage.French] = french }, english);
+		Localization.RegisterTerm(term, new Dictionary<GameLanguage, string?> { [GameLanguage.French] = french ?? english }, english);
 }
