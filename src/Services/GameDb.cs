@@ -104,10 +104,9 @@ namespace SwarmKit.Data.Services
                 if (db != null) return db;
 
                 // Nothing found directly -- fall back to the provider's db.
-                var provider = Game.Resolve<TraitProvider>();
                 // A db taken from the provider never goes into the cache, so each read of Traits
                 // runs the provider lookup again.
-                return provider?.traitDb;
+                return Game.Resolve<TraitProvider>()?.traitDb;
             }
         }
 
@@ -120,10 +119,9 @@ namespace SwarmKit.Data.Services
                 // null?.Count gives null, and null > 0 is false.
                 var db = Find<StatusConditionDb>(d => d.statusConditions?.Count > 0);
                 if (db != null) return db;
-                var provider = Game.Resolve<StatusConditionProvider>();
                 // As with Traits, this result is not cached, and a provider that is null or
                 // unresolved gives null.
-                return provider?.statusConditionDb;
+                return Game.Resolve<StatusConditionProvider>()?.statusConditionDb;
             }
         }
 
@@ -136,8 +134,7 @@ namespace SwarmKit.Data.Services
                 // time, even one that is still empty.
                 var db = Find<LocalizationTermDb>();
                 if (db != null) return db;
-                var provider = Game.Resolve<LocalizationProvider>();
-                return provider?.localizationTermDb;
+                return Game.Resolve<LocalizationProvider>()?.localizationTermDb;
             }
         }
 
@@ -150,8 +147,7 @@ namespace SwarmKit.Data.Services
                 // provider is asked only when no instance is found at all.
                 var db = Find<DifficultyDataSo>();
                 if (db != null) return db;
-                var provider = Game.Resolve<DifficultyDataProvider>();
-                return provider?.difficultyDataSo;
+                return Game.Resolve<DifficultyDataProvider>()?.difficultyDataSo;
             }
         }
 
@@ -164,8 +160,7 @@ namespace SwarmKit.Data.Services
                 // instance is returned as it is.
                 var db = Find<ChallengeDb>(d => d.challenges?.Count > 0);
                 if (db != null) return db;
-                var provider = Game.Resolve<ChallengeProvider>();
-                return provider?.challengeDb;
+                return Game.Resolve<ChallengeProvider>()?.challengeDb;
             }
         }
 
@@ -179,8 +174,7 @@ namespace SwarmKit.Data.Services
                 // This fallback goes through the LocalizationTerms property, so it may itself end
                 // at the localization provider. The glossary db is then read from whichever
                 // localization db that gives.
-                var loc = LocalizationTerms;
-                return loc?.glossaryTermDb;
+                return LocalizationTerms?.glossaryTermDb;
             }
         }
 
@@ -295,7 +289,7 @@ namespace SwarmKit.Data.Services
 
             // This is reached when there is no predicate or the predicate passed. Later calls then
             // return this instance until InvalidateCache runs, even if its content changes.
-            Cache[typeof(T)] = found!;
+            Cache[typeof(T)] = found;
             return found;
         }
 
