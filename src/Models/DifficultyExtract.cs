@@ -23,10 +23,10 @@ public sealed class DifficultyExtract
         if (data != null)
         {
             EnemyStatsPerPlayer = ModifierExtract.PerLevel(data.enemyStatsPerPlayer);
-            WaveSummonerMultiplier = data.waveSummonerDifficultyMultiplier is { } ws
-                ? new PlayerCountMultipliers(ws) : null;
-            SpotsMultiplier = data.spotsDifficultyMultiplier is { } sp
-                ? new PlayerCountMultipliers(sp) : null;
+            WaveSummonerMultiplier = data.waveSummonerDifficultyMultiplier is { } waveSummoner
+                ? new PlayerCountMultipliers(waveSummoner) : null;
+            SpotsMultiplier = data.spotsDifficultyMultiplier is { } spots
+                ? new PlayerCountMultipliers(spots) : null;
             SpecialSummonerDelay = data.specialSummonerDifficultyMultiplier?.delay;
         }
         // Null stage entries are dropped, but the stages sequence itself must not be null, because

@@ -27,11 +27,11 @@ public sealed class StatusConditionExtract
         OnPlayer = new(status.playerDuration, status.playerRate, status.playerBurnDivider, status.playerFrozenDivider, status.playerPoisonDivider, status.playerArmorModifier, status.playerDamageModifier, status.playerSpeedModifier);
         OnEnemy = new(status.enemyDuration, status.enemyRate, status.enemyBurnDivider, status.enemyFrozenDivider, status.enemyPoisonDivider, status.enemyArmorModifier, status.enemyDamageModifier, status.enemySpeedModifier);
         // If the type has no glossary entry, GlossaryID, Names and Descriptions all stay null.
-        if (GameTerms.StatusGlossaryIds.TryGetValue(status.statusConditionType.ToString(), out int gid))
+        if (GameTerms.StatusGlossaryIds.TryGetValue(status.statusConditionType.ToString(), out var glossaryId))
         {
-            GlossaryID = gid;
-            Names = terms.For(GameTerms.GlossaryName(gid));
-            Descriptions = terms.For(GameTerms.GlossaryDescription(gid));
+            GlossaryID = glossaryId;
+            Names = terms.For(GameTerms.GlossaryName(glossaryId));
+            Descriptions = terms.For(GameTerms.GlossaryDescription(glossaryId));
         }
     }
     public EnumWrapper Status { get; }
