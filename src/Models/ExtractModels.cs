@@ -50,7 +50,7 @@ public sealed class GearExtract
         IsVariant = gear.isVariant;
         // Gives one entry for every member of GearSo.Rarity, in ascending value order, whether or
         // not the gear can drop at that rarity.
-        RarityLevels = global::System.Enum.GetValues<GearSo.Rarity>()
+        RarityLevels = Enum.GetValues<GearSo.Rarity>()
             .Select(r => new GearRarityLevels(gear, r))
             .ToList();
         IsExclusive = gear.isExclusive;

@@ -56,10 +56,9 @@ public sealed class TraitExtract
         // Term is stored next to Descriptions, so the export shows which key the lookup used.
         Term = GameTerms.TraitDescription(trait.traitType.ToString(), TemID);
         Descriptions = terms.For(Term);
-        // The alternate term key is always built, but its descriptions are looked up only for
-        // AdditionalTrait traits. AltDescriptions is null for every other trait type.
-        string altTerm = GameTerms.AltTraitDescription(TemID);
-        AltDescriptions = trait.traitType == TraitSo.TraitType.AdditionalTrait ? terms.For(altTerm) : null;
+        // Alternate descriptions are looked up only for AdditionalTrait traits. AltDescriptions
+        // is null for every other trait type.
+        AltDescriptions = trait.traitType == TraitSo.TraitType.AdditionalTrait ? terms.For(GameTerms.AltTraitDescription(TemID)) : null;
         Icon = ExtractFormat.SpriteName(trait.icon);
     }
     /// <summary>

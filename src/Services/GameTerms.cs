@@ -46,7 +46,7 @@ public static class GameTerms
 	/// The mode is turned into its underlying integer and padded to two digits: id 3 with a mode
 	/// whose value is 1 gives "Glitches_Desc/GLITCH_3_01".
 	/// </summary>
-	public static string GlitchDescription(int id, System.Enum mode) => $"Glitches_Desc/GLITCH_{id}_{Convert.ToInt32(mode, CultureInfo.InvariantCulture):00}";
+	public static string GlitchDescription(int id, Enum mode) => $"Glitches_Desc/GLITCH_{id}_{Convert.ToInt32(mode, CultureInfo.InvariantCulture):00}";
 
 	public static string ChallengeName(int id) => $"Challenges/CHALLENGE_{id:00}";
 	public static string ChallengeDescription(int id) => $"Challenges/CHALLENGE_DESC_{id:00}";

@@ -62,17 +62,17 @@ public static class LocalizedTexts
 		if (!Ready) return;
 		// For a category "Foo" with entry "Speed", the keys are "Mods/Foo/Speed/Name" and
 		// "Mods/Foo/Speed/Description", and the category's own name is "Mods/Foo/Name".
-		var category_ = "Mods/" + category.Identifier;
+		var prefix = "Mods/" + category.Identifier;
 		foreach (var (group, groupFrench) in frenchGroups ?? NoGroup)
-			Add(category_ + "/Group/" + group, group, groupFrench);
-		foreach (MelonLoader.MelonPreferences_Entry entry in category.Entries)
+			Add(prefix + "/Group/" + group, group, groupFrench);
+		foreach (var entry in category.Entries)
 		{
 			// An entry with no French text is not registered at all, not even in English.
 			if (!french.TryGetValue(entry.Identifier, out var texts)) continue;
-			Add(category_ + "/" + entry.Identifier + "/Name", entry.DisplayName ?? entry.Identifier, texts.Name);
-			Add(category_ + "/" + entry.Identifier + "/Description", entry.Description ?? "", texts.Description);
+			Add(prefix + "/" + entry.Identifier + "/Name", entry.DisplayName ?? entry.Identifier, texts.Name);
+			Add(prefix + "/" + entry.Identifier + "/Description", entry.Description ?? "", texts.Description);
 		}
-		Add(category_ + "/Name", category.DisplayName ?? category.Identifier, frenchName);
+		Add(prefix + "/Name", category.DisplayName ?? category.Identifier, frenchName);
 	}
 
 	private static void Add(string term, string english, string? french) =>
